@@ -24,8 +24,13 @@ namespace UnityEngine
 		/// <summary>Registers a scene in build order: the first is index 0.</summary>
 		public static void AddScene(string name, Action build) => Scene.scenes.Add((name, build));
 
-		/// <summary>Destroys every object and builds the named scene now.</summary>
-		public static void Load(string name) => Scene.Load(Scene.scenes.FindIndex(s => s.name == name));
+		/// <summary>Destroys every object and builds the named scene now; an unknown name is only printed.</summary>
+		public static void Load(string name)
+		{
+			Application.LoadLevel(name);
+			if (Scene.requestedLevel >= 0)
+				Scene.Load(Scene.requestedLevel);
+		}
 
 		public static void Frame(float seconds = 1f / 30) => Scene.Frame(seconds);
 

@@ -73,9 +73,9 @@ namespace UnityEngine
 				Scene.Stop(this);
 		}
 
-		public T AddComponent<T>() where T : Component, new()
+		public T AddComponent<T>() where T : Component
 		{
-			var c = new T();
+			var c = System.Activator.CreateInstance<T>();
 			Add(c);
 			if (activeInHierarchy)
 				Scene.Wake(this);
