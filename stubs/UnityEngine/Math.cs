@@ -15,7 +15,7 @@ namespace UnityEngine
 		internal static Vector3 up => new Vector3(0, 1, 0);
 
 		public float magnitude => (float)System.Math.Sqrt(x * x + y * y + z * z);
-		internal Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
