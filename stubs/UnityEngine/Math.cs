@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		internal static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 forward => new Vector3(0, 0, 1);
-		internal static Vector3 up => new Vector3(0, 1, 0);
+		public static Vector3 up => new Vector3(0, 1, 0);
 
 		public float magnitude => (float)System.Math.Sqrt(x * x + y * y + z * z);
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
