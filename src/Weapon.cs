@@ -332,14 +332,14 @@ public class Weapon : MonoBehaviour {
 				{
 					if(Input.GetMouseButton(0))
 					{
-						Vector3 v = Input.mousePosition;
+						Vector3 v = Input.mousePosition / scalegui.x;
 						if(v.x > 207 && v.x < 816)
 							Fire();
 					}
 				}else{
 					if(Input.GetMouseButtonDown(0))
 					{
-						Vector3 v = Input.mousePosition;
+						Vector3 v = Input.mousePosition / scalegui.x;
 						if(v.x > 207 && v.x < 816)
 							Fire();
 					}

@@ -261,6 +261,12 @@ public class WeaponTests : HostTest
 				Click(x);
 				Assert.Equal(fires ? 1 : 0, Shots);
 			}
+		// The range is in the 1024-wide GUI units: on a 2048-wide screen pixel 1600 is 800.
+		Host.Size(2048, 1536);
+		PlayerPrefs.SetInt("Movement", 0);
+		Demo(1);
+		Click(1600);
+		Assert.Equal(1, Shots);
 	}
 
 	[Fact]
