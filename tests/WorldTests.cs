@@ -19,7 +19,8 @@ public class WorldTests : HostTest
 	static GameObject[] Named(string name) => Host.Objects().Where(o => o.name == name).ToArray();
 	static GameObject[] Tagged(string tag) => Host.Objects().Where(o => o.tag == tag && o.name != "SceneDog").ToArray();
 	static Vector3 At(GameObject o) => o.transform.position;
-	static void In(float v, float lo, float hi) => Assert.InRange(v, lo - 0.01f, hi + 0.01f);
+	// A tenth of slack: a zombie walks up to 0.05 toward the player in the frame it is moved.
+	static void In(float v, float lo, float hi) => Assert.InRange(v, lo - 0.1f, hi + 0.1f);
 
 	static void Tap()
 	{
