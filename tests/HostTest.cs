@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,18 @@ public abstract class HostTest
 	{
 		Host.Reset();
 		Scenes.Register();
+	}
+
+	protected static GameObject Find(string name) => Host.Objects().FirstOrDefault(o => o.name == name);
+
+	/// <summary>The left button goes down at x, y for one frame, then up for one.</summary>
+	protected static void Click(float x, float y)
+	{
+		Host.Mouse(x, y);
+		Host.Press(0);
+		Host.Frame();
+		Host.Release(0);
+		Host.Frame();
 	}
 
 	/// <summary>An object parented under an inactive holder: it gets no calls until cloned.</summary>

@@ -11,15 +11,6 @@ public class LevelTests : HostTest
 	static bool Showing(string name) => Host.Shown.Any(d => d.Name == name);
 	static GUITexture Fader(string name) => Host.Objects().First(o => o.name == name).GetComponent<GUITexture>();
 
-	static void Click(float x, float y)
-	{
-		Host.Mouse(x, y);
-		Host.Press(0);
-		Host.Frame();
-		Host.Release(0);
-		Host.Frame();
-	}
-
 	static void Click(string button)
 	{
 		Rect r = Host.Shown.First(d => d.Kind == "button" && d.Name == button).Rect;

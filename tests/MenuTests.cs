@@ -6,7 +6,6 @@ using Xunit;
 /// <summary>Jobs 1 to 5, 24 and 27: the menu, its intro and actors, the briefing, the shops, the enemies' chase and the ads.</summary>
 public class MenuTests : HostTest
 {
-	static GameObject Find(string name) => Host.Objects().FirstOrDefault(o => o.name == name);
 	static Drawn Shown(string name) => Host.Shown.FirstOrDefault(d => d.Name == name);
 	static string Label => Host.Shown.FirstOrDefault(d => d.Kind == "label")?.Name;
 	static bool Actor(GameObject o) => o.name.Contains("dog") || o.name.Contains("zombie");
@@ -19,6 +18,7 @@ public class MenuTests : HostTest
 		Host.Load("Menu");
 	}
 
+	// Down for one frame, read before the frame that lets it go.
 	static void Click(Drawn d)
 	{
 		Host.Mouse(d.Rect.x + d.Rect.width / 2, d.Rect.y + d.Rect.height / 2);
@@ -208,10 +208,7 @@ public class MenuTests : HostTest
 	static void StartLevel()
 	{
 		Host.Load("Level");
-		Host.Press(0);
-		Host.Frame();
-		Host.Release(0);
-		Host.Frame();
+		Click(512, 384);
 	}
 
 	[Fact]

@@ -28,8 +28,6 @@ public class WeaponTests : HostTest
 		return t;
 	}
 
-	static GameObject Find(string name) => Host.Objects().FirstOrDefault(o => o.name == name);
-
 	static int Shots => Host.Events.Count(e => e == "Sound shot");
 
 	static bool Locked => Host.Shown.Any(d => d.Name == "locked");

@@ -22,15 +22,6 @@ public class WorldTests : HostTest
 	// A tenth of slack: a zombie walks up to 0.05 toward the player in the frame it is moved.
 	static void In(float v, float lo, float hi) => Assert.InRange(v, lo - 0.1f, hi + 0.1f);
 
-	static void Tap()
-	{
-		Host.Mouse(512, 384);
-		Host.Press(0);
-		Host.Frame();
-		Host.Release(0);
-		Host.Frame();
-	}
-
 	static void Walk(GameObject p, float z)
 	{
 		while (At(p).z < z)
@@ -115,7 +106,7 @@ public class WorldTests : HostTest
 		GameObject dog = Named("SceneDog")[0];
 		Host.Run(1);
 		Assert.Equal(50, At(dog).z);
-		Tap();
+		Click(512, 384);
 		for (int i = 0; i < 600 && !PlayerDeath.deadplayer; i++)
 			Host.Frame();
 		Assert.True(PlayerDeath.deadplayer);
@@ -130,9 +121,9 @@ public class WorldTests : HostTest
 	{
 		Level();
 		GameObject dog = Named("SceneDog")[0];
-		Tap();
+		Click(512, 384);
 		Host.Run(1); // the pistol's start-up recoil settles
-		Tap(); // a shot at the centre, where the dog runs
+		Click(512, 384); // a shot at the centre, where the dog runs
 		Assert.Equal("SceneDog", Weapon.objhittedname);
 		Assert.Equal(1, GUI_Controller.KilledAnimals);
 		Assert.Contains(Enumerable.Range(1, 5), n => dog.transform.animation.IsPlaying("death_0" + n));
