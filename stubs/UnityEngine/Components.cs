@@ -11,8 +11,6 @@ namespace UnityEngine
 		/// <summary>In mouse coordinates: pixels, origin bottom-left.</summary>
 		public Rect Rect;
 		public float Alpha = 1;
-
-		public override string ToString() => $"{Kind} '{Name}' at {Rect}" + (Kind == "guitexture" ? $" alpha {Alpha:0.##}" : "");
 	}
 
 	public static class GUI

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => o != null;
 		public override bool Equals(object o) => o is Object other ? this == other : o is null && dead;
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		public override string ToString() => name;
 
 		public static Object Instantiate(Object original) => Scene.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
@@ -61,7 +60,7 @@ namespace UnityEngine
 		public Transform transform => (Transform)components[0];
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 
-		public bool activeInHierarchy => activeSelf && !dead && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => activeSelf && !dead && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
 		{
@@ -101,7 +100,7 @@ namespace UnityEngine
 		internal override bool dead => destroyed || gameObject.dead;
 
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public Transform transform => gameObject.transform;
 
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();

@@ -116,11 +116,10 @@ namespace UnityEngine
 		public Rigidbody rigidbody => collider?.rigidbody;
 	}
 
+	/// <summary>The other collider of a contact.</summary>
 	public class Collision
 	{
-		public Collider collider { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
+		internal Collider collider;
 	}
 
 	public enum ForceMode { Force, Impulse }
