@@ -66,16 +66,9 @@ namespace UnityEngine
 		/// <summary>Clears objects, scenes, time, input and preferences; the scripts' own statics stay.</summary>
 		public static void Reset()
 		{
-			foreach (var o in Scene.objects)
-				o.destroyed = true;
-			Scene.objects.Clear();
-			Scene.destroys.Clear();
-			Scene.invokes.Clear();
-			Scene.coroutines.Clear();
+			Scene.Clear();
 			Scene.scenes.Clear();
-			Scene.requestedLevel = -1;
 			Scene.fixedTime = 0;
-			Physics.contacts.Clear();
 			Time.time = 0;
 			Time.timeScale = 1;
 			Input.EndFrame();
