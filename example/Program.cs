@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -103,8 +104,13 @@ public static class Program
 				string s = string.Format(Inv, "{0} \"{1}\" {2:0.##} {3:0.##} {4:0.##} {5:0.##}", d.Kind, (d.Name ?? "").Replace("\n", "\\n"), r.x, r.y, r.width, r.height);
 				if(d.Kind == "guitexture")
 					s += string.Format(Inv, " alpha {0:0.##}", d.Alpha);
+				GUIText text = d.Kind == "text" ? Host.Objects().Select(o => o.GetComponent<GUIText>()).FirstOrDefault(t => t != null && t.text == d.Name) : null;
+				if(text != null)
+					s += " fontSize " + text.fontSize;
 				Console.WriteLine(s);
 			}
+			if(Screen.lockCursor)
+				Console.WriteLine("cursor locked");
 			return true;
 		case "objects":
 			foreach(GameObject go in Host.Objects())

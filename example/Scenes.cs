@@ -118,8 +118,18 @@ public static class Scenes
 		Fader<SceneFadeInOut>("SceneFadeInOut");
 		Fader<ScreenFade_New>("ScreenFade_New");
 
-		// A grass loader 20 ahead and a dog 40 ahead, facing the player.
-		GrassLoader("SceneGrassLoader", new Vector3(0, 0, 30), null);
+		// The first scenery, spawned 18 ahead of a spawner beside the path (its trees off the path),
+		// and a dog 40 ahead, facing the player.
+		InstantiateObjects first = Make("InstantiateObjects", new Vector3(-10, 0, 10)).AddComponent<InstantiateObjects>();
+		first.tree1 = load.tree1;
+		first.tree2 = load.tree2;
+		first.tree3 = load.tree3;
+		first.dog = dog;
+		first.GrassLoader = load.GrassLoader;
+		first.Grass1 = load.Grass1;
+		first.Grass2 = load.Grass2;
+		first.Bush = load.Bush;
+		first.fog = load.fog;
 		Dog("SceneDog", new Vector3(0, 0, 50), null, blood, bark);
 	}
 
@@ -162,17 +172,39 @@ public static class Scenes
 		Make("StartAppBackPlugin", Vector3.zero).AddComponent<StartAppBackPlugin>();
 	}
 
-	// The weapons demo: the spawner (first, so the player exists for DemoGui) and the HUD texts.
+	// The weapons demo: the spawner (first, so the player exists for DemoGui), the HUD texts, a
+	// ground and three hovering targets ahead, off the line of fire (move the player to aim).
 	public static void Demo()
 	{
 		GameObject prefabs = Holder();
 		GameObject player = Player(prefabs, new Vector3(0, 1, 0), prefabs);
 		Make("PlayerSpawner", Vector3.zero).AddComponent<PlayerSpawner>().prefab = player;
+		Box(Make("Ground", new Vector3(0, -0.5f, 50)), new Vector3(100, 1, 200), false);
+		GameObject blast = player.GetComponent<WeaponController>().weapons[3].GetComponent<Weapon>().BulletPrefab.GetComponent<Explosive>().Effect;
+		Target("Target1", new Vector3(-6, 1.5f, 20), blast);
+		Target("Target2", new Vector3(6, 1.5f, 25), blast);
+		Target("Target3", new Vector3(-12, 1.5f, 30), blast);
 
 		DemoGui gui = Make("DemoGui", Vector3.zero).AddComponent<DemoGui>();
 		gui.weapon = Text("WeaponText", new Vector3(0.05f, 0.95f, 0));
 		gui.description = Text("DescriptionText", new Vector3(0.05f, 0.9f, 0));
 		gui.animText = Text("AnimText", new Vector3(0.05f, 0.1f, 0));
+	}
+
+	// A target of the demo: two thrusters pointing up hold it about 1.5 above the ground, at the
+	// height of the weapons' rays; drag settles it once it is below parachuteHeight.
+	static void Target(string name, Vector3 pos, GameObject blast)
+	{
+		GameObject go = Make(name, pos);
+		go.tag = "maleZombie";
+		go.AddComponent<Rigidbody>().drag = 3;
+		go.AddComponent<SphereCollider>().radius = 1;
+		Bot bot = go.AddComponent<Bot>();
+		bot.thrusters = new Transform[] { Make("Thruster", pos + new Vector3(-0.5f, 0, 0), go).transform, Make("Thruster", pos + new Vector3(0.5f, 0, 0), go).transform };
+		bot.thrusterStrength = 250;
+		bot.thrusterDistance = 3;
+		bot.additionalMass = 1;
+		go.AddComponent<Health>().destroyEffect = blast;
 	}
 
 	// Both shops: only the background, gift or plain.
@@ -198,6 +230,7 @@ public static class Scenes
 		head.AddComponent<Camera>();
 
 		GameObject decal = Make("BulletHole", Vector3.zero, prefabs);
+		decal.AddComponent<DieTimer>();
 		GameObject bullet = Make("Bullet", Vector3.zero, prefabs);
 		bullet.AddComponent<GenericBullet>().bulletHoleDecal = decal;
 

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 to 12: the Demo scene's player, weapons, bullets and missiles, run frame by frame.</summary>
+/// <summary>Jobs 6 to 12, with 13, 14 and 16 on its targets: the Demo scene's player, weapons, bullets, missiles and targets, run frame by frame.</summary>
 public class WeaponTests : HostTest
 {
 	/// <summary>Demo with the saved weapon, a second in (the camera's start kick settled); returns the active weapon.</summary>
@@ -245,6 +245,39 @@ public class WeaponTests : HostTest
 		});
 		Host.Run(3.1f);
 		Assert.Null(Find("Blast(Clone)"));
+	}
+
+	[Fact]
+	public void DemoTargetsHoverTakeShotsAndMissilesAndGoWithTheirBlastLeavingDecalsThatGo()
+	{
+		Demo(1);
+		GameObject target = Find("Target1");
+		float y = target.transform.position.y;
+		Host.Run(10);
+		Assert.InRange(target.transform.position.y, System.Math.Max(y - 0.05f, 1), y + 0.05f);
+		Find("Player(Clone)").transform.position = new Vector3(-6, 1, 0);
+		Click();
+		Assert.Equal(50, target.GetComponent<Health>().HP);
+		Assert.True(target.rigidbody.velocity.z > 0.1f);
+		Host.Run(1);
+		Click();
+		Host.Frame();
+		Assert.False(target);
+		Assert.Contains(Host.Objects(), o => o.name == "Blast(Clone)");
+		Host.Run(8.5f); // the first shot's decal, 9.6 s old (the killing shot's bullet found its target gone)
+		Assert.NotNull(Find("BulletHole(Clone)"));
+		Host.Run(0.5f);
+		Assert.Null(Find("BulletHole(Clone)"));
+
+		Demo(4);
+		Find("Player(Clone)").transform.position = new Vector3(6, 1, 0);
+		Host.Frame();
+		Assert.True(Locked);
+		Click();
+		Assert.Equal(Find("Target2"), Find("Missile(Clone)").GetComponent<MissileGuidance>().target);
+		Host.Run(1);
+		Assert.Equal(50, Find("Target2").GetComponent<Health>().HP);
+		Assert.Null(Find("Missile(Clone)"));
 	}
 
 	[Fact]

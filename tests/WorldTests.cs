@@ -6,18 +6,22 @@ using Xunit;
 /// <summary>Jobs 20 to 23: the Level's pooled scenery, the recyclers behind the player and the running dog.</summary>
 public class WorldTests : HostTest
 {
+	// What InstantiateObjects spawned beside the path at the start: kept out of the pool's counts.
+	static GameObject[] first = { };
+
 	// The Level after its first frame; its player, with Controller off where a test sets the level type itself.
 	static GameObject Level(bool controller = true)
 	{
 		Host.Load("Level");
 		Host.Frame();
+		first = Host.Objects().Where(o => At(o).x == -10).ToArray();
 		GameObject p = GameObject.FindGameObjectWithTag("Player");
 		p.GetComponent<Controller>().enabled = controller;
 		return p;
 	}
 
-	static GameObject[] Named(string name) => Host.Objects().Where(o => o.name == name).ToArray();
-	static GameObject[] Tagged(string tag) => Host.Objects().Where(o => o.tag == tag && o.name != "SceneDog").ToArray();
+	static GameObject[] Named(string name) => Host.Objects().Where(o => o.name == name).Except(first).ToArray();
+	static GameObject[] Tagged(string tag) => Host.Objects().Where(o => o.tag == tag && o.name != "SceneDog").Except(first).ToArray();
 	static Vector3 At(GameObject o) => o.transform.position;
 	// A tenth of slack: a zombie walks up to 0.05 toward the player in the frame it is moved.
 	static void In(float v, float lo, float hi) => Assert.InRange(v, lo - 0.1f, hi + 0.1f);
@@ -46,13 +50,16 @@ public class WorldTests : HostTest
 	public void ReachingTheGrassLoaderMovesTheSceneryAheadByLevelType()
 	{
 		GameObject p = Level();
-		Walk(p, 29); // the loader at z 30 is reached at z 28, 18 walked: grass only
-		In(At(Named("GrassLoader(Clone)")[0]).z, 51, 51);
-		In(At(Named("Grass1(Clone)")[0]).z, 61, 61);
-		In(At(Named("fog(Clone)").Single()).z, 76, 76);
+		// InstantiateObjects, at x -10 z 10 facing +z, spawned its loader 18 ahead, its trees beside the path.
+		Assert.Equal(15, first.Length); // itself, loader, two grasses, fog, two bushes, eight trees
+		Assert.All(first.Where(o => o.tag == "Tree" || o.name == "GrassLoader(Clone)"), o => Assert.Equal(28f, At(o).z, 3));
+		Walk(p, 27); // its loader at z 28 is reached at z 26, 16 walked: grass only
+		In(At(Named("GrassLoader(Clone)")[0]).z, 49, 49);
+		In(At(Named("Grass1(Clone)")[0]).z, 59, 59);
+		In(At(Named("fog(Clone)").Single()).z, 74, 74);
 		Assert.All(Tagged("Tree"), t => Assert.Equal(0, At(t).z));
-		Walk(p, 50); // the moved loader is reached at z 49, 39 walked: trees
-		In(At(Named("GrassLoader(Clone)")[0]).z, 72, 72);
+		Walk(p, 48); // the moved loader is reached at z 47, 37 walked: trees
+		In(At(Named("GrassLoader(Clone)")[0]).z, 70, 70);
 		Assert.Equal(2, Named("fog(Clone)").Length);
 		Assert.All(Tagged("Tree"), t => Assert.True(At(t).z > 70 && At(t).y >= 5));
 	}
