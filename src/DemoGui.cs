@@ -20,6 +20,8 @@ public class DemoGui : MonoBehaviour {
 		
 		controller = GameObject.FindGameObjectWithTag("Player").GetComponent<WeaponController>();
 		animText.text = Strings.animNote;
+		// The Demo has no start tap: the weapons fire only while gamestart is false.
+		GUI_Controller.gamestart = false;
 		
 		weapon.fontSize = 8*scale;
 		description.fontSize = 5*scale;

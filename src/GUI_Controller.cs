@@ -82,9 +82,9 @@ public class GUI_Controller : MonoBehaviour
     public GameObject Ad; //Shown while paused or dead
 
     /// <summary>
-    /// Static fields and Time.timeScale survive Application.LoadLevel. Leaving from the pause
-    /// screen leaves timeScale at 0, so these resets keep a retry from starting paused, failed or
-    /// on the game over screen.
+    /// Static fields, stored preferences and Time.timeScale survive Application.LoadLevel. Retry
+    /// from the pause screen leaves timeScale at 0 and "startrunning" at 1, so these resets keep a
+    /// retry from starting paused, failed, on the game over screen or with the dogs running.
     /// </summary>
     void Awake()
     {
@@ -105,6 +105,7 @@ public class GUI_Controller : MonoBehaviour
         adstatus = true;
         earnedcash = 0; //Setting the cash earned as 0
         gamestart = true;
+        PlayerPrefs.SetInt("startrunning", 0);
         gameover = false;
         Time.timeScale = 1;
         pause = false;
@@ -271,6 +272,8 @@ public class GUI_Controller : MonoBehaviour
                     }
                     Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
                     Handheld.StartActivityIndicator();
+                    // Menu has no GUI_Controller to undo the pause, so time restarts here.
+                    Time.timeScale = 1;
                     Application.LoadLevel("Menu");
                 }
             }

@@ -173,11 +173,11 @@ public class Zombie_Dog : MonoBehaviour {
 		// Clearing the shared key stops every dog that reads it, not just this one.
 		PlayerPrefs.SetInt("startrunning",0);
 		// bloodload is reset only in Awake and Start, so blood spawns once per instance, at the
-		// last raycast hit point.
+		// player it bit.
 		if(bloodload)
 		{
 			yield return new WaitForSeconds(0.1f);
-			Instantiate(blood,hit.point,transform.rotation);
+			Instantiate(blood,Player.transform.position,transform.rotation);
 			bloodload = false;
 		}
 		PlayerDeath.deadplayer = true;

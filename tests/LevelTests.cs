@@ -73,6 +73,8 @@ public class LevelTests : HostTest
 		Click("retry");
 		Assert.Equal(30, PlayerPrefs.GetInt("HighScore"));
 		Assert.Equal("Loaded level Level", Loaded);
+		Host.Run(1); // the dogs wait for the tap
+		Assert.Equal(50, Find("SceneDog").transform.position.z);
 	}
 
 	[Fact]
@@ -172,6 +174,7 @@ public class LevelTests : HostTest
 		Click("home");
 		Assert.Equal("Loaded level Menu", Loaded);
 		Assert.Equal(50, PlayerPrefs.GetInt("HighScore"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -9,8 +9,8 @@ public class WeaponTests : HostTest
 	static Weapon Demo(int weapon)
 	{
 		PlayerPrefs.SetInt("weapon", weapon);
+		GUI_Controller.gamestart = true; // as every way out of the Level leaves it; DemoGui clears it
 		Host.Load("Demo");
-		GUI_Controller.gamestart = false;
 		Host.Run(1);
 		Host.Events.Clear();
 		return Host.Objects().Select(o => o.GetComponent<Weapon>()).Single(w => w != null);

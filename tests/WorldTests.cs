@@ -121,6 +121,7 @@ public class WorldTests : HostTest
 		Assert.True(dog.transform.animation.IsPlaying("attack_04"));
 		Assert.Single(Host.Events, e => e == "Sound bark");
 		Assert.NotEmpty(Named("Blood(Clone)"));
+		Assert.All(Named("Blood(Clone)"), b => Assert.Equal(new Vector3(0, 1, 10), At(b))); // at the player it bit
 	}
 
 	[Fact]
