@@ -70,6 +70,7 @@ public class DogMenu_One : MonoBehaviour {
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_02");
 				StartCoroutine(Waittwo((1.8f)));
+				number=0;
 			}
 		}
 		
@@ -87,6 +88,7 @@ public class DogMenu_One : MonoBehaviour {
 			if(distance<1f){
 				GetComponent<Animation>().Play("idle_03");
 				StartCoroutine(Waitthree((9f)));
+				number=0;
 			}
 		}
 		
@@ -103,6 +105,7 @@ public class DogMenu_One : MonoBehaviour {
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_01");
 				StartCoroutine(Waitfour((1f)));
+				number=0;
 			}
 		}
 			
@@ -119,13 +122,14 @@ public class DogMenu_One : MonoBehaviour {
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_01");
 				StartCoroutine(Waitone((2f)));
+				number=0;
 			}
 		}
 	}
 	
 	/// <summary>
-	/// Each Wait coroutine advances the waypoint only after its delay; number stays unchanged
-	/// meanwhile.
+	/// Each Wait coroutine advances the waypoint only after its delay; number is 0 meanwhile, so
+	/// each stop starts one.
 	/// </summary>
 	IEnumerator Waitone(float waitTime){
 		yield return new WaitForSeconds(waitTime);

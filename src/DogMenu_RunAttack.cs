@@ -67,6 +67,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_02");
 				StartCoroutine(Waittwo((1f)));
+				number=0;
 			}
 		}
 		
@@ -85,6 +86,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 			if(distance<1f){
 				GetComponent<Animation>().Play("idle_02");
 				StartCoroutine(Waitthree((5f)));
+				number=0;
 			}
 		}
 		
@@ -102,6 +104,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_01");
 				StartCoroutine(Waitfour((1f)));
+				number=0;
 			}
 		}
 			
@@ -118,6 +121,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_01");
 				StartCoroutine(Waitone((2f)));
+				number=0;
 			}
 		}
 	}

@@ -177,7 +177,8 @@ public class Zombie_Dog : MonoBehaviour {
 		if(bloodload)
 		{
 			yield return new WaitForSeconds(0.1f);
-			Instantiate(blood,Player.transform.position,transform.rotation);
+			if(bloodload)
+				Instantiate(blood,Player.transform.position,transform.rotation);
 			bloodload = false;
 		}
 		PlayerDeath.deadplayer = true;

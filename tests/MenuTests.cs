@@ -113,6 +113,7 @@ public class MenuTests : HostTest
 		var stops = new[] { new List<int>(), new List<int>() };
 		var step = new float[2];
 		var seen = new[] { new HashSet<string>(), new HashSet<string>() };
+		var idle = new bool[2];
 		// Lifted off the terrain: the first frame puts them back on it.
 		foreach (GameObject dog in dogs)
 			dog.transform.position += new Vector3(0, 2, 0);
@@ -128,12 +129,13 @@ public class MenuTests : HostTest
 				if (anim.StartsWith("idle"))
 				{
 					Assert.Equal(was[i].x, p.x);
-					int at = System.Array.FindIndex(loop, w => (w - p).magnitude < 3);
-					if (stops[i].LastOrDefault(-1) != at)
-						stops[i].Add(at);
+					// Each arrival counts: a dog sent back to the stop it left would show it twice.
+					if (!idle[i])
+						stops[i].Add(System.Array.FindIndex(loop, w => (w - p).magnitude < 3));
 				}
 				else if (f > 0)
 					step[i] = System.Math.Max(step[i], (p - was[i]).magnitude);
+				idle[i] = anim.StartsWith("idle");
 				seen[i].Add(anim);
 			}
 		}
