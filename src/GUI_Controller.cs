@@ -350,7 +350,6 @@ public class GUI_Controller : MonoBehaviour
                     if(adstatus)
                     {
                         runningSound.SetActive(false);
-                        int earnedcs = (KilledAnimals * 10) + Controller.travelleddistance;
                         earnedcash = PlayerPrefs.GetInt("cash") + ((KilledAnimals * 5) + (Controller.travelleddistance * 2)); //Getting the total of cash till now and adding the cash earned on the gameplay
                         PlayerPrefs.SetInt("cash", earnedcash); //Adding the cash earned
                         newkills = KilledAnimals;

@@ -26,12 +26,12 @@ public class GenericBullet : MonoBehaviour {
 			{
 				// The decal is lifted off the surface along the normal by decalDistance to avoid
 				// clipping into it.
-				GameObject dogDecal = (GameObject) Instantiate(bulletHoleDecal, target.point + target.normal * decalDistance, Quaternion.LookRotation(target.normal));
+				Instantiate(bulletHoleDecal, target.point + target.normal * decalDistance, Quaternion.LookRotation(target.normal));
 				Weapon.objhittedname=target.transform.name;
 			}
 			if(target.transform.tag == "maleZombie")
 			{
-				GameObject zombieDecal = (GameObject) Instantiate(bulletHoleDecal, target.point + target.normal * decalDistance, Quaternion.LookRotation(target.normal));
+				Instantiate(bulletHoleDecal, target.point + target.normal * decalDistance, Quaternion.LookRotation(target.normal));
 				Weapon.objhittedname=target.transform.name;
 			}
 		}
