@@ -94,7 +94,7 @@ public class MissileGuidance : MonoBehaviour {
 			// projects points behind the camera.
 			if(Vector3.Dot(owner.forward, target.transform.position- owner.position) > 0)
 			{
-				Vector3 tpos = Camera.main.camera.WorldToScreenPoint(target.transform.position);
+				Vector3 tpos = Camera.main.WorldToScreenPoint(target.transform.position);
 				Rect check = new Rect(0,0,Screen.width,Screen.height);
 					if(check.Contains(tpos))	{
 				float dist = Vector3.Distance(owner.position, target.transform.position);

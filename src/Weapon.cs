@@ -91,7 +91,7 @@ public class Weapon : MonoBehaviour {
 			bulletsIn1Shot = 1;
 		}
 		audioSource = gameObject.AddComponent<AudioSource>();
-		initFOV = Camera.main.camera.fieldOfView;
+		initFOV = Camera.main.fieldOfView;
 		if(weaponType == WeaponType.Rifle || weaponType == WeaponType.GatlingGun)
 		{
 			automatic = true;
@@ -358,7 +358,7 @@ public class Weapon : MonoBehaviour {
 		{
 			if(Vector3.Dot(transform.forward, target.transform.position- transform.position) > 0)
 			{
-				Vector3 tpos = Camera.main.camera.WorldToScreenPoint(target.transform.position);
+				Vector3 tpos = Camera.main.WorldToScreenPoint(target.transform.position);
 				Rect check = new Rect(0,0,Screen.width,Screen.height);
 				if(check.Contains(tpos))
 				{
@@ -429,7 +429,7 @@ public class Weapon : MonoBehaviour {
 	void RecoilRecovery()
 	{
 			//Recoil calculation...
-			Vector3 forward = transform.root.transform.forward;
+			Vector3 forward = transform.root.forward;
 		
 			if(initRecoilSpeed < recoilSpeed)
 			{

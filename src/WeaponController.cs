@@ -14,7 +14,7 @@ public class WeaponController : MonoBehaviour
 	void Start () 
     {
         index = 0;
-        cam = Camera.main.camera;
+        cam = Camera.main;
         camFOV = cam.fieldOfView;
 		
 		// Saved values 1 to 4 map to indices 0 to 3; anything else leaves every weapon in its

@@ -109,7 +109,6 @@ namespace UnityEngine
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Collider collider => GetComponent<Collider>();
 		public Renderer renderer => GetComponent<Renderer>();
-		public Camera camera => GetComponent<Camera>();
 
 		/// <summary>A copy of this component's settings, for Instantiate.</summary>
 		internal virtual Component Copy() => (Component)MemberwiseClone();
