@@ -53,7 +53,7 @@ public class DogMenu_One : MonoBehaviour {
 				GetComponent<Animation>().Play("idle_03");
 				starttar = false;
 				// Pause durations: 3 s here, then 1.8, 9, 1 and 2 s at the later stops.
-				StartCoroutine(Waitone((3f)));
+				StartCoroutine(Waitone(3f));
 			}
 		}
 		
@@ -69,7 +69,7 @@ public class DogMenu_One : MonoBehaviour {
 			}
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_02");
-				StartCoroutine(Waittwo((1.8f)));
+				StartCoroutine(Waittwo(1.8f));
 				number=0;
 			}
 		}
@@ -87,7 +87,7 @@ public class DogMenu_One : MonoBehaviour {
 			}
 			if(distance<1f){
 				GetComponent<Animation>().Play("idle_03");
-				StartCoroutine(Waitthree((9f)));
+				StartCoroutine(Waitthree(9f));
 				number=0;
 			}
 		}
@@ -104,7 +104,7 @@ public class DogMenu_One : MonoBehaviour {
 			}
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_01");
-				StartCoroutine(Waitfour((1f)));
+				StartCoroutine(Waitfour(1f));
 				number=0;
 			}
 		}
@@ -121,7 +121,7 @@ public class DogMenu_One : MonoBehaviour {
 			}
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_01");
-				StartCoroutine(Waitone((2f)));
+				StartCoroutine(Waitone(2f));
 				number=0;
 			}
 		}

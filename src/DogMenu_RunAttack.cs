@@ -50,7 +50,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 				GetComponent<Animation>().Play("idle_03");
 				starttar = false;
 				// Pauses here are 1 s, then 1, 5, 1 and 2 s at the later stops.
-				StartCoroutine(Waitone((1f)));
+				StartCoroutine(Waitone(1f));
 			}
 		}
 		
@@ -66,7 +66,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 			}
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_02");
-				StartCoroutine(Waittwo((1f)));
+				StartCoroutine(Waittwo(1f));
 				number=0;
 			}
 		}
@@ -85,7 +85,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 			}
 			if(distance<1f){
 				GetComponent<Animation>().Play("idle_02");
-				StartCoroutine(Waitthree((5f)));
+				StartCoroutine(Waitthree(5f));
 				number=0;
 			}
 		}
@@ -103,7 +103,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 			}
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_01");
-				StartCoroutine(Waitfour((1f)));
+				StartCoroutine(Waitfour(1f));
 				number=0;
 			}
 		}
@@ -120,7 +120,7 @@ public class DogMenu_RunAttack : MonoBehaviour {
 			}
 			if(distance<3f){
 				GetComponent<Animation>().Play("idle_01");
-				StartCoroutine(Waitone((2f)));
+				StartCoroutine(Waitone(2f));
 				number=0;
 			}
 		}

@@ -296,7 +296,7 @@ public class GUI_Controller : MonoBehaviour
                     // good, about seven seconds in all.
                     int time = (int)Time.time - aTime;
                     time = 8 - time;
-                    if ((time > 1))
+                    if (time > 1)
                     {
                         GUI.DrawTexture(new Rect((originalWidth / 2) - 225, (originalHeight / 2) - 150, 450, 300), saveMeTexture); //Showing Gameover bg
                         // The button is drawn on every pass, but a click only counts with more
