@@ -68,7 +68,7 @@ public class GUI_Controller : MonoBehaviour
     /// True until the death payout has run. OnGUI is called several times per frame, so without
     /// this flag the payout would repeat.
     /// </summary>
-    private bool adstatus = true;
+    private bool payoutPending = true;
     public GUIStyle saveMEStyle;
     /// <summary>
     /// True when the next death should stamp a new countdown start into aTime.
@@ -102,7 +102,7 @@ public class GUI_Controller : MonoBehaviour
         startTime = Time.time;
         time = 0;
         KilledAnimals = 0;
-        adstatus = true;
+        payoutPending = true;
         earnedcash = 0; //Setting the cash earned as 0
         gamestart = true;
         PlayerPrefs.SetInt("startrunning", 0);
@@ -131,7 +131,7 @@ public class GUI_Controller : MonoBehaviour
         startTime = Time.time; //Getting the start Time
         time = 0;
         KilledAnimals = 0; //Killed animals set to 0
-        adstatus = true;
+        payoutPending = true;
         earnedcash = 0; //Setting the cash earned as 0
         gamestart = true;
         gameover = false;
@@ -347,7 +347,7 @@ public class GUI_Controller : MonoBehaviour
                     // Pays out once per scene load. Cash gains kills × 5 + distance × 2, so 12
                     // kills and 300 distance add 660. Total kills and any higher distance are
                     // saved in the same pass.
-                    if(adstatus)
+                    if(payoutPending)
                     {
                         runningSound.SetActive(false);
                         earnedcash = PlayerPrefs.GetInt("cash") + ((KilledAnimals * 5) + (Controller.travelleddistance * 2)); //Getting the total of cash till now and adding the cash earned on the gameplay
@@ -360,7 +360,7 @@ public class GUI_Controller : MonoBehaviour
                         {
                             highScore(newscore);
                         }
-                        adstatus = false;
+                        payoutPending = false;
                     }
                     // The cash label reads PlayerPrefs after the payout, so it shows the new
                     // total.

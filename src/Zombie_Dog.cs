@@ -103,28 +103,28 @@ public class Zombie_Dog : MonoBehaviour {
 						transform.position += transform.forward * runSpeed * Time.deltaTime;
 						// The ray starts 1.8 up and 2 back along world z and is 1 unit long. Three
 						// rays, straight ahead and at ±30°, catch the player.
-						Vector3 forward1 = new Vector3 (transform.position.x, transform.position.y + 1.8f, transform.position.z -2);
+						Vector3 rayOrigin = new Vector3 (transform.position.x, transform.position.y + 1.8f, transform.position.z -2);
 						if(!GUI_Controller.savePlayerDeath)
 						{
-							if (Physics.Raycast(forward1,transform.forward,out hit,1)) 
+							if (Physics.Raycast(rayOrigin,transform.forward,out hit,1)) 
 							{
-								Debug.DrawRay(forward1,transform.forward,Color.red);
+								Debug.DrawRay(rayOrigin,transform.forward,Color.red);
 								if(hit.transform.gameObject.tag == "Player")
 								{
 									attackmode = true;
 								}
 							}
-							if (Physics.Raycast(forward1,forward30_r,out hit,1)) 
+							if (Physics.Raycast(rayOrigin,forward30_r,out hit,1)) 
 							{
-								Debug.DrawRay(forward1,forward30_r,Color.red);
+								Debug.DrawRay(rayOrigin,forward30_r,Color.red);
 								if(hit.transform.tag == "Player")
 								{
 									attackmode = true;
 								}
 							}
-							if (Physics.Raycast(forward1,forward30_l,out hit,1)) 
+							if (Physics.Raycast(rayOrigin,forward30_l,out hit,1)) 
 							{
-								Debug.DrawRay(forward1,forward30_l,Color.red);
+								Debug.DrawRay(rayOrigin,forward30_l,Color.red);
 								if(hit.transform.tag == "Player")
 								{
 									attackmode = true;
@@ -134,28 +134,28 @@ public class Zombie_Dog : MonoBehaviour {
 					}else{
 						transform.animation.Play("run");
 						transform.position += transform.forward * 4 * Time.deltaTime;
-						Vector3 forward1 = new Vector3 (transform.position.x, transform.position.y + 1.8f, transform.position.z -2);
+						Vector3 rayOrigin = new Vector3 (transform.position.x, transform.position.y + 1.8f, transform.position.z -2);
 						if(!GUI_Controller.savePlayerDeath)
 						{
-							if (Physics.Raycast(forward1,transform.forward,out hit,1)) 
+							if (Physics.Raycast(rayOrigin,transform.forward,out hit,1)) 
 							{
-								Debug.DrawRay(forward1,transform.forward,Color.red);
+								Debug.DrawRay(rayOrigin,transform.forward,Color.red);
 								if(hit.transform.gameObject.tag == "Player")
 								{
 									attackmode = true;
 								}
 							}
-							if (Physics.Raycast(forward1,forward30_r,out hit,1)) 
+							if (Physics.Raycast(rayOrigin,forward30_r,out hit,1)) 
 							{
-								Debug.DrawRay(forward1,forward30_r,Color.red);
+								Debug.DrawRay(rayOrigin,forward30_r,Color.red);
 								if(hit.transform.tag == "Player")
 								{
 									attackmode = true;
 								}
 							}
-							if (Physics.Raycast(forward1,forward30_l,out hit,1)) 
+							if (Physics.Raycast(rayOrigin,forward30_l,out hit,1)) 
 							{
-								Debug.DrawRay(forward1,forward30_l,Color.red);
+								Debug.DrawRay(rayOrigin,forward30_l,Color.red);
 								if(hit.transform.tag == "Player")
 								{
 									attackmode = true;
