@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 17, 18, 25 and 26 in the Level scene: start, HUD, pause, death, save-me, game over, faders.</summary>
+/// <summary>The Level scene: start, HUD, pause, death, save-me, game over, faders.</summary>
 public class LevelTests : HostTest
 {
 	static GameObject Player => GameObject.FindGameObjectWithTag("Player");

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5, 24 and 27: the menu, its intro and actors, the briefing, the shops, the enemies' chase and the ads.</summary>
+/// <summary>The menu, its intro and actors, the briefing, the shops, the enemies' chase and the ads.</summary>
 public class MenuTests : HostTest
 {
 	static Drawn Shown(string name) => Host.Shown.FirstOrDefault(d => d.Name == name);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 to 12, with 13, 14 and 16 on its targets: the Demo scene's player, weapons, bullets, missiles and targets, run frame by frame.</summary>
+/// <summary>The Demo scene's player, weapons, bullets, missiles and targets, run frame by frame.</summary>
 public class WeaponTests : HostTest
 {
 	/// <summary>Demo with the saved weapon, a second in (the camera's start kick settled); returns the active weapon.</summary>

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 20 to 23: the Level's pooled scenery, the recyclers behind the player and the running dog.</summary>
+/// <summary>The Level's pooled scenery, the recyclers behind the player and the running dog.</summary>
 public class WorldTests : HostTest
 {
 	// What InstantiateObjects spawned beside the path at the start: kept out of the pool's counts.

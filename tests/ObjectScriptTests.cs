@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13 to 16 and 19: scripts on objects built with the host API, run frame by frame.</summary>
-public class EngineJobsTests : HostTest
+/// <summary>Scripts on objects built with the host API, run frame by frame.</summary>
+public class ObjectScriptTests : HostTest
 {
 	[Fact]
 	public void HealthLosesDamageAndDiesOnceWithItsEffect()
